@@ -1,0 +1,221 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class v : MonoBehaviour
+{
+	private string state;
+	private float health;
+	private Vector3 point;
+	public GameObject ui_hand;
+	public GameObject ui_foot;
+	public GameObject nearitem;
+	public GameObject nearblock;
+	public GameObject nearpath;
+	public GameObject farpath;
+	public GameObject startroad;
+	public GameObject[] roads;
+	public System.Collections.Generic.List<GameObject> spotlist;
+	public System.Collections.Generic.List<GameObject> pathlist;
+	public GameObject localroad;
+	public GameObject manager;
+	public GameObject smanager;
+	public virtual void Start()
+	{
+		state = "idle";
+		smanager = manager;
+		ui_hand = manager.transform.Find("ui_hand").gameObject;
+		ui_foot = manager.transform.Find("ui_foot").gameObject;
+		setpoint(startroad);
+	}
+
+	public virtual void setpoint(GameObject targetroad)
+	{
+		nearitem = null;
+		nearpath = null;
+		int num = 0;
+		while (true)
+		{
+			if (num >= roads.Length)
+				break;
+			roads[num].transform.Find("display").gameObject.SetActive(false);
+			num++;
+		}
+		targetroad.transform.Find("display").gameObject.SetActive(true);
+		localroad = targetroad;
+		spotlist.Clear();
+		pathlist.Clear();
+		int num2 = 0;
+		while (true)
+		{
+			if (num2 >= targetroad.transform.childCount)
+				break;
+			if (targetroad.transform.GetChild(num2).name.Substring(0, 4) == "spot")
+				spotlist.Add(targetroad.transform.GetChild(num2).gameObject);
+			if (targetroad.transform.GetChild(num2).name.Substring(0, 4) == "path")
+				pathlist.Add(targetroad.transform.GetChild(num2).gameObject);
+			num2++;
+		}
+	}
+
+	public virtual void askspot()
+	{
+		int num = 0;
+		while (true)
+		{
+			if (num >= spotlist.Count)
+				break;
+			spotlist[num].SendMessage("spacerepeat");
+			num++;
+		}
+		int num2 = 0;
+		while (true)
+		{
+			if (num2 >= pathlist.Count)
+				break;
+			pathlist[num2].SendMessage("spacerepeat");
+			num2++;
+		}
+	}
+
+	public virtual void nearitemrepeat(GameObject obj)
+	{
+		float num = Vector3.Distance(obj.transform.position, transform.position);
+		if (nearitem == null)
+		{
+			Debug.Log("null브라이트");
+			nearitem = obj;
+			obj.gameObject.SendMessage("bright", true);
+		}
+		else
+		{
+			float num2 = Vector3.Distance(nearitem.transform.position, transform.position);
+			if (!(num >= num2))
+			{
+				nearitem.gameObject.SendMessage("bright", false);
+				nearitem = obj;
+				obj.gameObject.SendMessage("bright", true);
+			}
+		}
+	}
+
+	public virtual void faritemrepeat(GameObject obj)
+	{
+		if (nearitem == obj)
+		{
+			nearitem = null;
+			ui_hand.gameObject.SendMessage("spotfard", obj);
+			obj.gameObject.SendMessage("bright", false);
+		}
+	}
+
+	public virtual void nearpathrepeat(GameObject obj)
+	{
+		float num = Vector3.Distance(obj.transform.position, transform.position);
+		if (nearpath == null)
+		{
+			nearpath = obj;
+			nearpath.gameObject.SendMessage("bright", true);
+		}
+		else
+		{
+			float num2 = Vector3.Distance(nearpath.transform.position, transform.position);
+			if (!(num >= num2))
+			{
+				nearpath.gameObject.SendMessage("bright", false);
+				nearpath = obj;
+				nearpath.gameObject.SendMessage("bright", true);
+			}
+		}
+	}
+
+	public virtual void farpathrepeat(GameObject obj)
+	{
+		if (nearpath == obj)
+		{
+			nearpath = null;
+			ui_foot.gameObject.SendMessage("pathfard", obj);
+			obj.gameObject.SendMessage("bright", false);
+		}
+	}
+
+	public virtual void setpointself()
+	{
+		nearitem = null;
+		nearpath = null;
+		spotlist.Clear();
+		pathlist.Clear();
+		int i = 0;
+		while (true)
+		{
+			if (i >= localroad.transform.childCount)
+				break;
+			if (localroad.transform.GetChild(i).name.Substring(0, 4) == "spot")
+				spotlist.Add(localroad.transform.GetChild(i).gameObject);
+			if (localroad.transform.GetChild(i).name.Substring(0, 4) == "path")
+				pathlist.Add(localroad.transform.GetChild(i).gameObject);
+			i++;
+		}
+		((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+		this.askspot();
+		Debug.Log("setpointself");
+	}
+
+	public virtual void getitemadd(GameObject target)
+	{
+		spotlist.Add(target);
+	}
+
+	public virtual void statesave(float slot)
+	{
+		PlayerPrefs.SetFloat(slot + name + "_x", transform.position.x);
+		PlayerPrefs.SetFloat(slot + name + "_y", transform.position.y);
+		PlayerPrefs.SetFloat(slot + name + "_z", transform.position.z);
+		PlayerPrefs.SetString(slot + name + "_localroad", localroad.name);
+		setpointself();
+	}
+
+	public virtual void stateload(float slot)
+	{
+		float num3 = (PlayerPrefs.GetFloat(slot + name + "_x"));
+		Vector3 position = transform.position;
+		position.x = num3;
+		transform.position = position;
+		float num2 = (PlayerPrefs.GetFloat(slot + name + "_y"));
+		Vector3 position2 = transform.position;
+		position2.y = num2;
+		transform.position = position2;
+		float num = (PlayerPrefs.GetFloat(slot + name + "_z"));
+		Vector3 position3 = transform.position;
+		position3.z = num;
+		transform.position = position3;
+		string @string = PlayerPrefs.GetString(slot + name + "_localroad");
+		GameObject[] array = GameObject.FindGameObjectsWithTag("road");
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (!(array[i].name == @string))
+				continue;
+			setpoint(array[i]);
+			askspot();
+			((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+			break;
+		}
+	}
+
+	public virtual void developmove(GameObject target)
+	{
+		string name = target.transform.parent.gameObject.name;
+		GameObject[] array = GameObject.FindGameObjectsWithTag("road");
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (!(array[i].name == name))
+				continue;
+			transform.position = array[i].gameObject.transform.position;
+			setpoint(array[i]);
+			askspot();
+			((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+			transform.position = target.transform.Find("_" + target.name.Substring(0, 4) + "mark").transform.position;
+			break;
+		}
+	}
+}
