@@ -1,0 +1,7 @@
+using System;
+
+namespace CompilerGenerated
+{
+	[Serializable]
+	internal delegate void NoArgCallback();
+}
