@@ -93,7 +93,8 @@ public static class levels
 		add("pianist", null, "pianist", 7, 0, 2);
 		add("wraithhand", null, "Untagged", 5, 0, 1, typeof(wraithhand), typeof(Animation));
 
-		add("spot_geti_screw", land, "Untagged", 1, 0, 0, typeof(spot_geticommon), typeof(Renderer));
+		GameObject screw = add("spot_geti_screw", land, "Untagged", 1, 0, 0, typeof(spot_geticommon), typeof(Renderer));
+		screw.GetComponent<Renderer>().materials[0].SetColor("_Color", new Color(0.5f, 0.4f, 0.3f, 1));
 		GameObject gatelock = spot("spot_numl_gatelock", land, "numl", 3, typeof(spot_numlcommon));
 		add("puzzle", gatelock, "Untagged", 0, 0, 0.5f);
 		gatelock.GetComponent<spot_numlcommon>().comingitem = add("spot_geti_gatekey", gatelock, "Untagged", 0, 0.5f, 0.5f, typeof(spot_geticommon), typeof(Renderer));

@@ -43,6 +43,7 @@ namespace UnityEngine
 			for (List<MonoBehaviour> waiting = scripts(false); waiting.Count > 0; waiting = scripts(false))
 				foreach (MonoBehaviour script in waiting)
 				{
+					if (!script.enabled) continue;
 					script.started = true;
 					object result = call(script, "Start");
 					if (result is IEnumerator) script.StartCoroutine((IEnumerator)result);
