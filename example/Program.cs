@@ -20,7 +20,8 @@ public static class program
 			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			try { command(words[0], words.Length > 1 ? words[1] : null, words.Length > 2 ? words[2] : null); }
-			catch (Exception e) { Console.WriteLine("? " + e); }
+			catch (NullReferenceException) { Console.WriteLine("? no such object or clip"); }
+			catch (Exception e) { Console.WriteLine("? " + e.Message); }
 		}
 	}
 

@@ -75,11 +75,7 @@ namespace UnityEngine
 			foreach (Transform child in children) child.move(offset);
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Transform parent
 		{
@@ -154,8 +150,6 @@ namespace UnityEngine
 				return states[name];
 			}
 		}
-
-		public bool isPlaying { get { return playing != null; } }
 
 		public bool Play() { return Play("default"); }
 
