@@ -121,11 +121,12 @@ namespace UnityEngine
 		{
 			try { return m.Invoke(part, args); }
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); return null; }
+			catch (ArgumentException e) { Debug.LogError(e.Message); return null; }
 		}
 
 		internal static object convert(object value, Type type)
 		{
-			if (value is IConvertible && type.IsPrimitive) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+			if (value is IConvertible && !(value is string) && type.IsPrimitive) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 			return value;
 		}
 
