@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static List<string> reports = new List<string>();
 		public static bool echo = true;
 		public static Action<int> loader;
-		public static int frameCount;
+		internal static int frameCount;
 		public static List<(string text, Color color, Color contentColor)> buttons = new List<(string, Color, Color)>();
 		public static List<string> labels = new List<string>();
 
