@@ -27,7 +27,6 @@ public static class program
 
 	static void command(string verb, string first, string rest)
 	{
-		string[] more = (rest ?? "").Split(' ', 2);
 		switch (verb)
 		{
 			case "frames": engine.frames(int.Parse(first)); break;
@@ -44,7 +43,10 @@ public static class program
 				object player = engine.find("playerspot").GetComponent<Collider>();
 				engine.find(first).SendMessage(rest == "exit" ? "OnTriggerExit" : "OnTriggerEnter", player);
 				break;
-			case "send": engine.find(first).SendMessage(more[0], more.Length > 1 ? value(more[1]) : null); break;
+			case "send":
+				string[] message = rest.Split(' ', 2);
+				engine.find(first).SendMessage(message[0], message.Length > 1 ? value(message[1]) : null);
+				break;
 			case "level": Application.LoadLevel(int.Parse(first)); engine.frame(); break;
 			case "show": show(engine.find(first)); break;
 			case "stage":

@@ -49,7 +49,7 @@ namespace pumpkin.display
 		public string symbol;
 		public bool looping = true;
 		public bool buttonMode;
-		public bool playing = true;
+		internal bool playing = true;
 		public Vector4 colorTransform = new Vector4(1, 1, 1, 1);
 		public int currentFrame = 1;
 		public int totalFrames = placeholderframes;
