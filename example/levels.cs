@@ -97,7 +97,9 @@ public static class levels
 		screw.GetComponent<Renderer>().materials[0].SetColor("_Color", new Color(0.5f, 0.4f, 0.3f, 1));
 		GameObject gatelock = spot("spot_numl_gatelock", land, "numl", 3, typeof(spot_numlcommon));
 		add("puzzle", gatelock, "Untagged", 0, 0, 0.5f);
-		gatelock.GetComponent<spot_numlcommon>().comingitem = add("spot_geti_gatekey", gatelock, "Untagged", 0, 0.5f, 0.5f, typeof(spot_geticommon), typeof(Renderer));
+		// The lock's opened mesh, and its key waiting out of reach under the road until the lock opens.
+		add("mesh_gatelock001", land, "Untagged", 3, 0, 0);
+		gatelock.GetComponent<spot_numlcommon>().comingitem = add("spot_geti_gatekey", land, "Untagged", 3, -10, 0, typeof(spot_geticommon), typeof(Renderer));
 		GameObject carwreck = spot("spot_view_carwreck", land, "view", 5, typeof(spot_viewcommon));
 		ghost("surp_ghost_littlegirl", carwreck, "littlegirl", false, true);
 		ghost("surp_ghost_pianist", carwreck, "pianist", true, false);

@@ -14,6 +14,7 @@ public class savetests : play
 	[Fact]
 	public void a_loaded_slot_brings_back_items_the_lock_the_ghosts_and_the_players_road_and_place()
 	{
+		gui("savegame1");
 		walkto(1);
 		hold(KeyCode.Space, 62);
 		walkto(3);
@@ -35,6 +36,12 @@ public class savetests : play
 		Assert.Equal(5, script<surpriseghost>("surp_ghost_littlegirl").zero);
 		Assert.Equal(new Vector3(0, 0, 20), at("playerspot"));
 		Assert.Same(find("road_house1f"), manager.localroad);
+
+		gui("loadgame1");
+		engine.frames(2);
+		Assert.False(script<spot_numlcommon>("spot_numl_gatelock").isunlock);
+		Assert.Equal(new Vector3(3, 0, 0), at("spot_numl_gatelock"));
+		Assert.Equal(new Vector3(3, -10, 0), at("spot_geti_gatekey"));
 	}
 
 	[Fact]

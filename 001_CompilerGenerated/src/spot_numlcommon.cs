@@ -160,6 +160,7 @@ public class spot_numlcommon : MonoBehaviour
 		{
 			aftergameobject.transform.position = hideposition;
 			transform.position = oposition;
+			isunlock = false;
 		}
 	}
 	
