@@ -47,6 +47,7 @@ public static class program
 				string[] message = rest.Split(' ', 2);
 				engine.find(first).SendMessage(message[0], message.Length > 1 ? value(message[1]) : null);
 				break;
+			case "parent": engine.find(first).transform.parent = engine.find(rest).transform; break;
 			case "level": Application.LoadLevel(int.Parse(first)); engine.frame(); break;
 			case "show": show(engine.find(first)); break;
 			case "stage":
@@ -54,7 +55,7 @@ public static class program
 					Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} frame {1} at ({2}, {3}) scale ({4}, {5})", shown.name, (shown as MovieClip)?.currentFrame, shown.x, shown.y, shown.scaleX, shown.scaleY));
 				break;
 			case "prefs": foreach (var pref in engine.prefs) Console.WriteLine(pref.Key + " = " + pref.Value); break;
-			default: Console.WriteLine("? commands: frames, key, keyup, gui, click, release, trigger, send, level, show, stage, prefs"); break;
+			default: Console.WriteLine("? commands: frames, key, keyup, gui, click, release, trigger, send, parent, level, show, stage, prefs"); break;
 		}
 	}
 
