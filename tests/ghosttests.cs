@@ -74,6 +74,7 @@ public class ghosttests : play
 		Assert.Equal("gameover", manager.playerstate);
 		Assert.Empty(script<pumpkin.swf.MovieClipOverlayCameraBehaviour>("ui_struggle").stage.children);
 		Assert.True(reported("sound gaindeath 1"));
+		Assert.Same(find("getitemcamera"), script<viewcameraact>("viewcamera").targetcamera);
 	}
 
 	[Fact]

@@ -45,6 +45,25 @@ public class savetests : play
 	}
 
 	[Fact]
+	public void a_lock_that_only_gives_an_item_shuts_on_an_earlier_slot_and_opens_again()
+	{
+		Application.LoadLevel(1);
+		engine.frame();
+		find("mesh_gatelock001").transform.parent = null;
+		engine.frames(15);
+		gui("savegame1");
+		walkto(3);
+		hold(KeyCode.Space, 62);
+		gui("loadgame1");
+		engine.frames(2);
+		Assert.False(script<spot_numlcommon>("spot_numl_gatelock").isunlock);
+		Assert.Equal(0f, at("_spotmark").y);
+		walkto(3);
+		hold(KeyCode.Space, 62);
+		Assert.Equal(new Vector3(3, 0, 0), at("spot_geti_gatekey"));
+	}
+
+	[Fact]
 	public void the_debug_panel_cycles_difficulty_deletes_data_keeps_items_and_jumps()
 	{
 		gui("diffcult0");

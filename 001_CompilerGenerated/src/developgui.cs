@@ -212,8 +212,8 @@ public class developgui : MonoBehaviour
             {
                 GUI.Label(new Rect((float)(k * 300), (float)(190 + l * 23), (float)300, (float)30), k.ToString() + "slotpass_" + l.ToString() + "   :   " + PlayerPrefs.GetString(k.ToString() + "slotpass_" + l.ToString()));
             }
-            // Reads the "<slot>_date" key. Every slot's date label uses the same rectangle.
-            GUI.Label(new Rect((float)300, (float)160, (float)300, (float)300), PlayerPrefs.GetString(k.ToString() + "_date").ToString() + "!!!!");
+            // Reads the "<slot>_date" key, shown above that slot's pass keys.
+            GUI.Label(new Rect((float)(k * 300), (float)160, (float)300, (float)300), PlayerPrefs.GetString(k.ToString() + "_date").ToString() + "!!!!");
         }
         if (GUI.Button(new Rect((float)300, (float)175, (float)100, (float)30), "deletedata"))
         {

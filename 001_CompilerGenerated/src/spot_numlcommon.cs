@@ -155,11 +155,15 @@ public class spot_numlcommon : MonoBehaviour
 	public virtual void backrefresh()
 	{
 		bool onright = true;
-		// Undoes an earlier unlock on load; aftergameobject must exist whenever isunlock is true.
+		// Undoes an earlier unlock on load: the linked object goes back under this spot and a given
+		// item's mark comes back up.
 		if(isunlock == onright)
 		{
-			aftergameobject.transform.position = hideposition;
+			if(ishaveobject == onright)
+				aftergameobject.transform.position = hideposition;
 			transform.position = oposition;
+			if(isgiveitem == onright)
+				spotmark.transform.position = spotposition;
 			isunlock = false;
 		}
 	}

@@ -164,9 +164,9 @@ public class uicamera_handcircle : MonoBehaviour {
 			this.previewitem.transform.position = previewpos;
 			this.previewitem.SendMessage("previews");
 			previewitem.name = "previewitem";
-			// The tag is cleared so lookups by the original hotspot's tag do not find the preview
-			// copy.
-			previewitem.tag = "";
+			// The tag is set to Untagged so lookups by the original hotspot's tag do not find the
+			// preview copy.
+			previewitem.tag = "Untagged";
 			previewitem.transform.parent = previewcamera.transform;
 		}
 	}

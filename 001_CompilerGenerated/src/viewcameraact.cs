@@ -342,11 +342,11 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 	public virtual void gameover()
 	{
 		StartCoroutine(audiofade(muteaudio,1f));
+		// Called first so the indoor camera is the idle one and targetcamera ends at getitemcam.
+		indoorbool(true);
 		targetcamera = getitemcam;
 		getitemcam.SendMessage("targetchange", UnityEngine.GameObject.FindGameObjectWithTag("gainface").transform);
 		oneshotsound("gaindeath");
 		shake(1f);
-		// Called last so targetcamera ends at the indoor camera, not getitemcam.
-		indoorbool(true);
 	}
 }

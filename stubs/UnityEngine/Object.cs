@@ -41,7 +41,9 @@ namespace UnityEngine
 
 	public class GameObject : Object
 	{
-		public string tag = "Untagged";
+		string tagname = "Untagged";
+		// As in Unity, an empty tag is not defined, and setting it throws.
+		public string tag { get { return tagname; } set { if (value == "") throw new Exception("Tag:  is not defined."); tagname = value; } }
 		public int layer;
 		public Transform transform;
 		internal List<Component> parts = new List<Component>();
