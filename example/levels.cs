@@ -70,8 +70,8 @@ public static class levels
 		add("display", land, "Untagged", 0, 0, 0);
 		add("display", house, "Untagged", 0, 0, 0);
 
-		GameObject player = add("playerspot", null, "playerspot", 0, 0, 0, typeof(v), typeof(Collider));
-		v walker = player.GetComponent<v>();
+		GameObject player = add("playerspot", null, "playerspot", 0, 0, 0, typeof(playerspot), typeof(Collider));
+		playerspot walker = player.GetComponent<playerspot>();
 		walker.manager = manager; walker.startroad = land; walker.roads = new GameObject[] { land, house };
 		add("viewcamera", player, "viewcamera", 0, 1.6f, -2, typeof(viewcameraact), typeof(Camera));
 		add("indoorcam", player, "Untagged", 0, 1.5f, -1.5f);

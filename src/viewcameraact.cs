@@ -296,7 +296,7 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 	{
 		// Only the road named "road__land" counts as outdoors; every other road selects the indoor
 		// camera and loop.
-		if ((this.transform.parent.gameObject.GetComponent(typeof(v)) as v).localroad.name == "road__land") indoorbool(false);
+		if ((this.transform.parent.gameObject.GetComponent(typeof(playerspot)) as playerspot).localroad.name == "road__land") indoorbool(false);
 		else indoorbool(true);
 		
 		UnityEngine.GameObject.FindGameObjectWithTag("ui_screen").SendMessage("distancechange");

@@ -10,7 +10,7 @@ public class playertests : play
 		level(1);
 	}
 
-	static v player { get { return script<v>("playerspot"); } }
+	static playerspot player { get { return script<playerspot>("playerspot"); } }
 
 	[Fact]
 	public void a_and_d_walk_the_player_slower_with_shift_and_tap_the_struggle()

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class v : MonoBehaviour
+public class playerspot : MonoBehaviour
 {
 	private string state;
 	private float health;
