@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using pumpkin.display;
 using pumpkin.events;
 using pumpkin.geom;
@@ -25,7 +23,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void removeswf(string namae)
     {
-        if (!RuntimeServices.EqualityOperator(this.stage.getChildByName(namae), null))
+        if (this.stage.getChildByName(namae) != null)
         {
             this.stage.removeChild(this.stage.getChildByName(namae));
         }
@@ -56,7 +54,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void oneshotsound(string namae)
     {
-        this.oneshotsoundclip = (AudioClip)Resources.Load(RuntimeServices.op_Addition("sound/", namae));
+        this.oneshotsoundclip = (AudioClip)Resources.Load("sound/" + namae);
         AudioSource.PlayClipAtPoint(this.oneshotsoundclip, this.transform.position, 1f);
     }
 
@@ -231,7 +229,7 @@ public class struggle_repeat : MonoBehaviour
         this.closingbottom.y = this.closingbottom.y + this.power / 4 * this.per_y;
         // Range with int arguments excludes the upper bound, so this picks tak0 to tak6.
         int num = UnityEngine.Random.Range(0, 7);
-        this.oneshotsound(RuntimeServices.op_Addition("tak", num.ToString()));
+        this.oneshotsound("tak" + num.ToString());
     }
 
     public void repeatclear()

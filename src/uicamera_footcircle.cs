@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using pumpkin.display;
 using pumpkin.events;
 using pumpkin.geom;
@@ -26,9 +24,9 @@ public class uicamera_footcircle : MonoBehaviour
         // 1.35.
         this.per_x = this.ww / 1280;
         this.per_y = this.hh / 800;
-        this.footcircle = new MovieClip(RuntimeServices.op_Addition("Flashs/footcircle.swf:", "footcircle_background"));
-        this.footcircle_ad = new MovieClip(RuntimeServices.op_Addition("Flashs/footcircle.swf:", "footcircle_ad"));
-        this.hpcircle = new MovieClip(RuntimeServices.op_Addition("Flashs/footcircle.swf:", "hpcircle"));
+        this.footcircle = new MovieClip("Flashs/footcircle.swf:" + "footcircle_background");
+        this.footcircle_ad = new MovieClip("Flashs/footcircle.swf:" + "footcircle_ad");
+        this.hpcircle = new MovieClip("Flashs/footcircle.swf:" + "hpcircle");
         this.footcircle.name = "footcircle";
         this.hpcircle.name = "hpcircle";
         // hpinit looks up "hpcircle" by name on the stage, so both clips must be named and added
@@ -70,8 +68,8 @@ public class uicamera_footcircle : MonoBehaviour
     {
         this.removeswf("pausebutton");
         this.removeswf("pausebuttonframe");
-        this.pausebutton = new MovieClip(RuntimeServices.op_Addition("Flashs/intro.swf:", "flags"));
-        this.pausebuttonframe = new MovieClip(RuntimeServices.op_Addition("Flashs/intro.swf:", "flagframe"));
+        this.pausebutton = new MovieClip("Flashs/intro.swf:" + "flags");
+        this.pausebuttonframe = new MovieClip("Flashs/intro.swf:" + "flagframe");
         this.pausebutton.x = 60f * this.per_x;
         this.pausebutton.y = 90f * this.per_y;
         this.pausebutton.scaleX = this.per_x * 0.7f;
@@ -131,17 +129,17 @@ public class uicamera_footcircle : MonoBehaviour
     /// </summary>
     public void localpathing(GameObject path)
     {
-        if (!RuntimeServices.EqualityOperator(this.stage.getChildByName("inoutcircle"), null))
+        if (this.stage.getChildByName("inoutcircle") != null)
         {
             this.stage.removeChild(this.stage.getChildByName("inoutcircle"));
         }
 
         this.localpath = path;
-        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(path.name.Substring(5, 2), "_active"), this.devicename));
+        Debug.Log(path.name.Substring(5, 2) + "_active" + this.devicename);
         // The clip name depends on devicename, so the swf needs both "_active_pc" and
         // "_active_and" versions of each door.
-        this.inoutcircle = new MovieClip(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flashs/footcircle.swf:door", path.name.Substring(5, 2)), "_active_"), this.devicename));
-        this.appearcircle = new MovieClip(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flashs/footcircle.swf:door", path.name.Substring(5, 2)), "_appear"));
+        this.inoutcircle = new MovieClip("Flashs/footcircle.swf:door" + path.name.Substring(5, 2) + "_active_" + this.devicename);
+        this.appearcircle = new MovieClip("Flashs/footcircle.swf:door" + path.name.Substring(5, 2) + "_appear");
         this.inoutcircle.name = "inoutcircle";
         this.inoutcircle.buttonMode = true;
         this.inoutcircle.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, this.gameObject, "movebtnpress");
@@ -164,11 +162,11 @@ public class uicamera_footcircle : MonoBehaviour
     /// </summary>
     public void movestartassent(GameObject targetpath)
     {
-        this.movingcircle = new MovieClip(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flashs/footcircle.swf:door", this.localpath.name.Substring(5, 2).ToString()), "_try"));
+        this.movingcircle = new MovieClip("Flashs/footcircle.swf:door" + this.localpath.name.Substring(5, 2).ToString() + "_try");
         this.movingcircle.name = "movingcircle";
         this.movingcircle.buttonMode = false;
         this.footswfinit(this.movingcircle);
-        this.movebackclip = new MovieClip(RuntimeServices.op_Addition("Flashs/footcircle.swf:", "blackin"));
+        this.movebackclip = new MovieClip("Flashs/footcircle.swf:" + "blackin");
         this.movebackclip.looping = false;
         this.movebackclip.name = "movebackclip";
         this.screenswfinit(this.movebackclip);
@@ -202,7 +200,7 @@ public class uicamera_footcircle : MonoBehaviour
 
     public void removeswf(string namae)
     {
-        if (!RuntimeServices.EqualityOperator(this.stage.getChildByName(namae), null))
+        if (this.stage.getChildByName(namae) != null)
         {
             this.stage.removeChild(this.stage.getChildByName(namae));
         }
@@ -234,7 +232,7 @@ public class uicamera_footcircle : MonoBehaviour
         // circle.
         if (this.visiblehp > (double)num)
         {
-            this.hpimpactcircle = new MovieClip(RuntimeServices.op_Addition("Flashs/footcircle.swf:", "hpcircle_damage_run"));
+            this.hpimpactcircle = new MovieClip("Flashs/footcircle.swf:" + "hpcircle_damage_run");
             this.hpimpactcircle.name = "hpimpactcircle";
             this.hpimpactcircle.addEventListener(CEvent.ENTER_FRAME, delegate
             {
@@ -253,7 +251,7 @@ public class uicamera_footcircle : MonoBehaviour
 
     public void savepillarenter()
     {
-        this.savepointbtn = new MovieClip(RuntimeServices.op_Addition("Flashs/save.swf:", "pointbtn"));
+        this.savepointbtn = new MovieClip("Flashs/save.swf:" + "pointbtn");
         this.savepointbtn.name = "pointbtn";
         this.savepointbtn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, this.gameObject, "savepointbtnpress");
         this.footswfinit(this.savepointbtn);
@@ -353,7 +351,7 @@ public class uicamera_footcircle : MonoBehaviour
 
     public void blocenter()
     {
-        this.unlimitbtn = new MovieClip(RuntimeServices.op_Addition("Flashs/intro.swf:", "btn_getunlimit"));
+        this.unlimitbtn = new MovieClip("Flashs/intro.swf:" + "btn_getunlimit");
         this.unlimitbtn.name = "unlimitbtn";
         this.unlimitbtn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, this.gameObject, "unlimitbtnpress");
         this.footswfinit(this.unlimitbtn);
