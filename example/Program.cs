@@ -69,7 +69,7 @@ public static class program
 
 	static Stage stage(string name)
 	{
-		return ((MovieClipOverlayCameraBehaviour)engine.find(name).GetComponent(typeof(MovieClipOverlayCameraBehaviour))).stage;
+		return engine.find(name).GetComponent<MovieClipOverlayCameraBehaviour>().stage;
 	}
 
 	static DisplayObject clip(string name, string clipname)

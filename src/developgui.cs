@@ -73,22 +73,22 @@ public class developgui : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Keypad7))
         {
-            manager.SendMessage("strugglego", (object)GameObject.FindGameObjectWithTag("littlegirl").gameObject);
+            manager.SendMessage("strugglego", GameObject.FindGameObjectWithTag("littlegirl").gameObject);
         }
         if (Input.GetKeyDown(KeyCode.Keypad8))
         {
-            manager.SendMessage("strugglego", (object)GameObject.FindGameObjectWithTag("eunjin").gameObject);
+            manager.SendMessage("strugglego", GameObject.FindGameObjectWithTag("eunjin").gameObject);
         }
         if (Input.GetKeyDown(KeyCode.Keypad9))
         {
-            manager.SendMessage("strugglego", (object)GameObject.FindGameObjectWithTag("pianist").gameObject);
+            manager.SendMessage("strugglego", GameObject.FindGameObjectWithTag("pianist").gameObject);
         }
         if (Input.GetKeyDown(KeyCode.Keypad4))
         {
             // Ends the struggle with 50, then clears the arrow and repeat state on ui_struggle.
             manager.SendMessage("struggleoff", 50);
-            ((Component)manager.transform.Find("ui_struggle")).SendMessage("arrowclear");
-            ((Component)manager.transform.Find("ui_struggle")).SendMessage("repeatclear");
+            manager.transform.Find("ui_struggle").SendMessage("arrowclear");
+            manager.transform.Find("ui_struggle").SendMessage("repeatclear");
         }
         if (Input.GetKeyDown(KeyCode.Keypad5))
         {
@@ -100,11 +100,11 @@ public class developgui : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Keypad0))
         {
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("loadgo", 1);
+            manager.transform.Find("ui_save").gameObject.SendMessage("loadgo", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad1))
         {
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("loadgo", 2);
+            manager.transform.Find("ui_save").gameObject.SendMessage("loadgo", 2);
         }
         if (Input.GetKeyDown(KeyCode.Keypad2))
         {
@@ -116,11 +116,11 @@ public class developgui : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            ((Component)manager.transform.Find("ui_struggle")).SendMessage("repeat_l");
+            manager.transform.Find("ui_struggle").SendMessage("repeat_l");
         }
         if (Input.GetKeyDown(KeyCode.X))
         {
-            ((Component)manager.transform.Find("ui_struggle")).SendMessage("repeat_r");
+            manager.transform.Find("ui_struggle").SendMessage("repeat_r");
         }
     }
 
@@ -131,36 +131,36 @@ public class developgui : MonoBehaviour
         float rowHeight = 18;
         // One assignment sets the same 12 pt size on labels, boxes and buttons.
         GUI.skin.label.fontSize = GUI.skin.box.fontSize = GUI.skin.button.fontSize = 12;
-        if (GUI.Button(new Rect((float)20, (float)60, (float)100, (float)30), "savegame1"))
+        if (GUI.Button(new Rect(20, 60, 100, 30), "savegame1"))
         {
-            Debug.Log((object)"save1");
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("savego", 1);
+            Debug.Log("save1");
+            manager.transform.Find("ui_save").gameObject.SendMessage("savego", 1);
         }
-        if (GUI.Button(new Rect((float)20, (float)90, (float)100, (float)30), "savegame2"))
+        if (GUI.Button(new Rect(20, 90, 100, 30), "savegame2"))
         {
-            Debug.Log((object)"save2");
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("savego", 2);
+            Debug.Log("save2");
+            manager.transform.Find("ui_save").gameObject.SendMessage("savego", 2);
         }
-        if (GUI.Button(new Rect((float)20, (float)120, (float)100, (float)30), "savegame3"))
+        if (GUI.Button(new Rect(20, 120, 100, 30), "savegame3"))
         {
-            Debug.Log((object)"save3");
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("savego", 3);
+            Debug.Log("save3");
+            manager.transform.Find("ui_save").gameObject.SendMessage("savego", 3);
         }
-        if (GUI.Button(new Rect((float)120, (float)60, (float)100, (float)30), "loadgame1"))
+        if (GUI.Button(new Rect(120, 60, 100, 30), "loadgame1"))
         {
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("loadgo", 1);
+            manager.transform.Find("ui_save").gameObject.SendMessage("loadgo", 1);
         }
-        if (GUI.Button(new Rect((float)120, (float)90, (float)100, (float)30), "loadgame2"))
+        if (GUI.Button(new Rect(120, 90, 100, 30), "loadgame2"))
         {
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("loadgo", 2);
+            manager.transform.Find("ui_save").gameObject.SendMessage("loadgo", 2);
         }
-        if (GUI.Button(new Rect((float)120, (float)120, (float)100, (float)30), "loadgame3"))
+        if (GUI.Button(new Rect(120, 120, 100, 30), "loadgame3"))
         {
-            ((Component)manager.transform.Find("ui_save")).gameObject.SendMessage("loadgo", 3);
+            manager.transform.Find("ui_save").gameObject.SendMessage("loadgo", 3);
         }
         // Builds the label from the stored number, e.g. difficulty 2 shows "diffcult2".
         string difficultyLabel = "diffcult" + PlayerPrefs.GetInt("difficult").ToString();
-        if (GUI.Button(new Rect((float)120, (float)150, (float)100, (float)30), difficultyLabel))
+        if (GUI.Button(new Rect(120, 150, 100, 30), difficultyLabel))
         {
             pressdiff();
         }
@@ -185,7 +185,7 @@ public class developgui : MonoBehaviour
             // wide.
             if (GUI.Button(new Rect(posX, posY, (saveitems[i].name.Length - 10) * 8f, rowHeight), saveitems[i].name.Substring(10, saveitems[i].name.Length - 10)))
             {
-                ((Component)manager.transform.Find("ui_item")).gameObject.SendMessage("keepitem", (object)saveitems[i]);
+                manager.transform.Find("ui_item").gameObject.SendMessage("keepitem", saveitems[i]);
             }
             posX += (saveitems[i].name.Length - 10) * 8f;
             if (!(posX <= ww - 66))
@@ -200,7 +200,7 @@ public class developgui : MonoBehaviour
         {
             // Jump buttons run right to left from the screen edge: j = 0 at ww - 80, j = 1 at ww -
             // 160, and so on.
-            if (GUI.Button(new Rect(ww - 80 - j * 80, (float)60, (float)80, (float)25), savenumls[j].name.Substring(10, savenumls[j].name.Length - 10)))
+            if (GUI.Button(new Rect(ww - 80 - j * 80, 60, 80, 25), savenumls[j].name.Substring(10, savenumls[j].name.Length - 10)))
             {
                 developmove(savenumls[j]);
             }
@@ -210,21 +210,21 @@ public class developgui : MonoBehaviour
         {
             for (int l = 1; l < 7; l++)
             {
-                GUI.Label(new Rect((float)(k * 300), (float)(190 + l * 23), (float)300, (float)30), k.ToString() + "slotpass_" + l.ToString() + "   :   " + PlayerPrefs.GetString(k.ToString() + "slotpass_" + l.ToString()));
+                GUI.Label(new Rect(k * 300, 190 + l * 23, 300, 30), k.ToString() + "slotpass_" + l.ToString() + "   :   " + PlayerPrefs.GetString(k.ToString() + "slotpass_" + l.ToString()));
             }
             // Reads the "<slot>_date" key, shown above that slot's pass keys.
-            GUI.Label(new Rect((float)(k * 300), (float)160, (float)300, (float)300), PlayerPrefs.GetString(k.ToString() + "_date").ToString() + "!!!!");
+            GUI.Label(new Rect(k * 300, 160, 300, 300), PlayerPrefs.GetString(k.ToString() + "_date") + "!!!!");
         }
-        if (GUI.Button(new Rect((float)300, (float)175, (float)100, (float)30), "deletedata"))
+        if (GUI.Button(new Rect(300, 175, 100, 30), "deletedata"))
         {
             // Wipes every PlayerPrefs key, including difficulty, clearnumber and purchase.
             PlayerPrefs.DeleteAll();
         }
-        if (GUI.Button(new Rect((float)400, (float)175, (float)100, (float)30), "aleadybuy"))
+        if (GUI.Button(new Rect(400, 175, 100, 30), "aleadybuy"))
         {
             PlayerPrefs.SetString("purchase", "true");
         }
-        if (GUI.Button(new Rect((float)500, (float)175, (float)100, (float)30), "removebuy"))
+        if (GUI.Button(new Rect(500, 175, 100, 30), "removebuy"))
         {
             PlayerPrefs.SetString("purchase", "false");
         }
@@ -236,14 +236,14 @@ public class developgui : MonoBehaviour
     /// </summary>
     public virtual void developmove(GameObject develop1target)
     {
-        GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", (object)develop1target);
+        GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", develop1target);
         GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
     }
 
     public virtual void numlopen(GameObject target)
     {
-        ((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).myspot = target;
-        ((Component)this).gameObject.SendMessage("trysuccess");
+        GetComponent<gamemanager>().myspot = target;
+        gameObject.SendMessage("trysuccess");
     }
 
     public virtual void pressdiff()

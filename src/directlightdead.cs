@@ -7,7 +7,7 @@ public class directlightdead : MonoBehaviour
     public virtual void Start()
     {
         // Removes its own object as soon as the scene starts.
-        UnityEngine.Object.Destroy(((Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void Main()

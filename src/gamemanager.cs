@@ -94,7 +94,7 @@ public class gamemanager : MonoBehaviour
 		transform.Find("ui_foot").SendMessage("movesuccessbefore");
 		transform.Find("ui_hand").SendMessage("movesuccessbefore");
 		transform.Find("ui_foot").SendMessage("movestopassent");
-		GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", ((path_common)mypath.GetComponent(typeof(path_common))).nextpath);
+		GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", mypath.GetComponent<path_common>().nextpath);
 		GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
 		transform.Find("ui_foot").SendMessage("showroadname", localroad.name);
 	}

@@ -108,7 +108,7 @@ public class introviewcamera : MonoBehaviour
 		// Each frame the camera eases toward whichever preset viewpoint targetcamera points at;
 		// the steps swap that target to cut or glide.
 		cameraPos = targetcamera.transform.position;
-		cameraAngles = ((Vector4)(targetcamera.transform.eulerAngles));
+		cameraAngles = targetcamera.transform.eulerAngles;
 		// speed * deltaTime is the fraction of the remaining gap closed this frame, so the glide
 		// is exponential; at speed 2 and 60 fps about 3% per frame. Values above 1/deltaTime
 		// overshoot.

@@ -90,31 +90,31 @@ public class keyboardcontrol : MonoBehaviour
         // every frame it is held.
         if (astate == flag)
         {
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact")
+            if (gameObject.GetComponent<gamemanager>().playerstate == "freeact")
             {
                 joystick.SendMessage("xmove", -adspeed);
             }
-            else if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "repeat")
+            else if (gameObject.GetComponent<gamemanager>().playerstate == "repeat")
             {
                 ui_struggle.SendMessage("repeat_l");
             }
         }
-        else if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact" && !dstate)
+        else if (gameObject.GetComponent<gamemanager>().playerstate == "freeact" && !dstate)
         {
             joystick.SendMessage("xmove", 0f);
         }
         if (dstate == flag)
         {
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact")
+            if (gameObject.GetComponent<gamemanager>().playerstate == "freeact")
             {
                 joystick.SendMessage("xmove", adspeed);
             }
-            else if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "repeat")
+            else if (gameObject.GetComponent<gamemanager>().playerstate == "repeat")
             {
                 ui_struggle.SendMessage("repeat_r");
             }
         }
-        else if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact" && !astate)
+        else if (gameObject.GetComponent<gamemanager>().playerstate == "freeact" && !astate)
         {
             joystick.SendMessage("xmove", 0f);
         }
@@ -130,8 +130,8 @@ public class keyboardcontrol : MonoBehaviour
         // "move" state.
         if (Input.GetKeyDown(KeyCode.S))
         {
-            Debug.Log((object)"S Press");
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact")
+            Debug.Log("S Press");
+            if (gameObject.GetComponent<gamemanager>().playerstate == "freeact")
             {
                 joystick.SendMessage("xmove", 0f);
                 ui_foot.SendMessage("movebtnpress");
@@ -139,16 +139,16 @@ public class keyboardcontrol : MonoBehaviour
         }
         if (Input.GetKeyUp(KeyCode.S))
         {
-            Debug.Log((object)"S Up");
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "move")
+            Debug.Log("S Up");
+            if (gameObject.GetComponent<gamemanager>().playerstate == "move")
             {
                 ui_foot.SendMessage("movebackcliprelease");
             }
         }
         if (Input.GetKeyDown(KeyCode.W))
         {
-            Debug.Log((object)("W Press  " + ((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate));
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "freeact")
+            Debug.Log("W Press  " + gameObject.GetComponent<gamemanager>().playerstate);
+            if (gameObject.GetComponent<gamemanager>().playerstate == "freeact")
             {
                 joystick.SendMessage("xmove", 0f);
                 ui_foot.SendMessage("movebtnpress");
@@ -156,8 +156,8 @@ public class keyboardcontrol : MonoBehaviour
         }
         if (Input.GetKeyUp(KeyCode.W))
         {
-            Debug.Log((object)"W Up");
-            if (((gamemanager)((Component)this).gameObject.GetComponent(typeof(gamemanager))).playerstate == "move")
+            Debug.Log("W Up");
+            if (gameObject.GetComponent<gamemanager>().playerstate == "move")
             {
                 ui_foot.SendMessage("movebackcliprelease");
             }

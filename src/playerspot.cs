@@ -156,7 +156,7 @@ public class playerspot : MonoBehaviour
 				pathlist.Add(localroad.transform.GetChild(i).gameObject);
 			i++;
 		}
-		((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+		manager.GetComponent<gamemanager>().localroad = localroad;
 		this.askspot();
 		Debug.Log("setpointself");
 	}
@@ -197,7 +197,7 @@ public class playerspot : MonoBehaviour
 				continue;
 			setpoint(array[i]);
 			askspot();
-			((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+			manager.GetComponent<gamemanager>().localroad = localroad;
 			break;
 		}
 	}
@@ -213,7 +213,7 @@ public class playerspot : MonoBehaviour
 			transform.position = array[i].gameObject.transform.position;
 			setpoint(array[i]);
 			askspot();
-			((gamemanager)manager.GetComponent(typeof(gamemanager))).localroad = localroad;
+			manager.GetComponent<gamemanager>().localroad = localroad;
 			transform.position = target.transform.Find("_" + target.name.Substring(0, 4) + "mark").transform.position;
 			break;
 		}

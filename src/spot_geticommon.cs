@@ -30,7 +30,7 @@ public class spot_geticommon : MonoBehaviour
 		if(gameObject.name.Substring(5,4) == "geti")
 		{
 			gameObject.layer = 11;
-			gameObject.tag = gameObject.name.Substring(5,4).ToString();
+			gameObject.tag = gameObject.name.Substring(5,4);
 		}
 		scaleorigin = transform.localScale;
 		colororigin = GetComponent<Renderer>().materials[0].GetColor("_Color");
@@ -140,7 +140,7 @@ public class spot_geticommon : MonoBehaviour
 	{
 		// The saved parent name must be at least 4 characters; names starting with "road" are
 		// matched by exact name among objects tagged "road".
-		if (PlayerPrefs.GetString((slot.ToString())+this.name+"_parent").Substring(0,4).ToString() == "road")
+		if (PlayerPrefs.GetString((slot.ToString())+this.name+"_parent").Substring(0,4) == "road")
 		{
 				string parentname = PlayerPrefs.GetString((slot.ToString())+this.name+"_parent");
 				GameObject[] roads = GameObject.FindGameObjectsWithTag("road");

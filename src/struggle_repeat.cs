@@ -14,7 +14,7 @@ public class struggle_repeat : MonoBehaviour
 {
     public void Start()
     {
-        this.stage = ((MovieClipOverlayCameraBehaviour)this.GetComponent(typeof(MovieClipOverlayCameraBehaviour))).stage;
+        this.stage = this.GetComponent<MovieClipOverlayCameraBehaviour>().stage;
         this.ww = Screen.width;
         this.hh = Screen.height;
         this.per_x = this.ww / 1280;
@@ -76,7 +76,7 @@ public class struggle_repeat : MonoBehaviour
         this.closingbottom = new MovieClip("Flashs/struggle_repeat.swf:closingbg");
         this.screeninit(this.closingbottom);
         this.closingbottom.name = "closingbottom";
-        this.closingbottom.y = (float)((double)this.hh - 50.0 + this.myhp);
+        this.closingbottom.y = (float)(this.hh - 50.0 + this.myhp);
         this.powguage = new MovieClip("Flashs/struggle_repeat.swf:powguage");
         this.powguage.name = "powguage";
         this.powguage.x = 640f;
@@ -98,7 +98,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void repeat_l()
     {
-        if (((gamemanager)this.transform.parent.GetComponent(typeof(gamemanager))).playerstate == "repeat")
+        if (this.transform.parent.GetComponent<gamemanager>().playerstate == "repeat")
         {
             this.btnflash_left = new MovieClip("Flashs/struggle_repeat.swf:btnflash");
             this.btnflash_left.colorTransform = new Vector4(0f, 0f, 0.8f, 1f);
@@ -118,7 +118,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void repeat_r()
     {
-        if (((gamemanager)this.transform.parent.GetComponent(typeof(gamemanager))).playerstate == "repeat")
+        if (this.transform.parent.GetComponent<gamemanager>().playerstate == "repeat")
         {
             this.btnflash_right = new MovieClip("Flashs/struggle_repeat.swf:btnflash");
             this.btnflash_right.colorTransform = new Vector4(0.8f, 0f, 0f, 1f);
@@ -139,8 +139,8 @@ public class struggle_repeat : MonoBehaviour
     public void repeatgo()
     {
         this.btncount = 0;
-        this.myhp = ((gamemanager)this.transform.parent.GetComponent(typeof(gamemanager))).myhp;
-        this.locallevel = ((gamemanager)this.transform.parent.GetComponent(typeof(gamemanager))).workprocess;
+        this.myhp = this.transform.parent.GetComponent<gamemanager>().myhp;
+        this.locallevel = this.transform.parent.GetComponent<gamemanager>().workprocess;
         this.repeatswfload();
         // Starting power is hp divided by 7, so 140 hp gives 20, which is already at the boost
         // threshold of 19.
@@ -151,7 +151,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void leftdelete()
     {
-        if (this.btnflash_left.currentFrame >= this.btnflash_left.totalFrames - 1.0)
+        if (this.btnflash_left.currentFrame >= this.btnflash_left.totalFrames - 1)
         {
             this.removeswf("btnflash_left");
         }
@@ -159,7 +159,7 @@ public class struggle_repeat : MonoBehaviour
 
     public void rightdelete()
     {
-        if (this.btnflash_right.currentFrame >= this.btnflash_right.totalFrames - 1.0)
+        if (this.btnflash_right.currentFrame >= this.btnflash_right.totalFrames - 1)
         {
             this.removeswf("btnflash_right");
         }

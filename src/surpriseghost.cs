@@ -3,7 +3,7 @@ public class surpriseghost : UnityEngine.MonoBehaviour
 {
 	[UnityEngine.SerializeField] public bool typenear = false;
 	[UnityEngine.SerializeField] public bool jack = false;
-	[UnityEngine.SerializeField] public string ghostname = (string)null;
+	[UnityEngine.SerializeField] public string ghostname = null;
 	[UnityEngine.SerializeField] public int zero = 1;
 
 	public virtual void Start()

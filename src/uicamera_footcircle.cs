@@ -17,7 +17,7 @@ public class uicamera_footcircle : MonoBehaviour
         // Starting at 140 and then calling hpinit(140) means the first call plays no damage flash,
         // because the flash only plays when the new value is below visiblehp.
         this.visiblehp = 140;
-        this.stage = ((MovieClipOverlayCameraBehaviour)this.GetComponent(typeof(MovieClipOverlayCameraBehaviour))).stage;
+        this.stage = this.GetComponent<MovieClipOverlayCameraBehaviour>().stage;
         this.ww = Screen.width;
         this.hh = Screen.height;
         // Layout is authored for 1280x800, so on a 1920x1080 screen per_x is 1.5 and per_y is
@@ -162,7 +162,7 @@ public class uicamera_footcircle : MonoBehaviour
     /// </summary>
     public void movestartassent(GameObject targetpath)
     {
-        this.movingcircle = new MovieClip("Flashs/footcircle.swf:door" + this.localpath.name.Substring(5, 2).ToString() + "_try");
+        this.movingcircle = new MovieClip("Flashs/footcircle.swf:door" + this.localpath.name.Substring(5, 2) + "_try");
         this.movingcircle.name = "movingcircle";
         this.movingcircle.buttonMode = false;
         this.footswfinit(this.movingcircle);
@@ -184,7 +184,7 @@ public class uicamera_footcircle : MonoBehaviour
     {
         // Removal starts two frames before the end so the clip is gone before it would hold on its
         // final frame.
-        if (this.appearcircle.currentFrame >= this.appearcircle.totalFrames - 2.0)
+        if (this.appearcircle.currentFrame >= this.appearcircle.totalFrames - 2)
         {
             this.removeswf("appearcircle");
         }
@@ -192,7 +192,7 @@ public class uicamera_footcircle : MonoBehaviour
 
     public void impactdelete()
     {
-        if (this.hpimpactcircle.currentFrame >= this.hpimpactcircle.totalFrames - 2.0)
+        if (this.hpimpactcircle.currentFrame >= this.hpimpactcircle.totalFrames - 2)
         {
             this.removeswf("hpimpactcircle");
         }
@@ -230,7 +230,7 @@ public class uicamera_footcircle : MonoBehaviour
         this.stage.getChildByName("hpcircle").scaleY = 0.1f + num / 100f;
         // The damage flash plays only on a drop; healing or an equal value just rescales the
         // circle.
-        if (this.visiblehp > (double)num)
+        if (this.visiblehp > num)
         {
             this.hpimpactcircle = new MovieClip("Flashs/footcircle.swf:" + "hpcircle_damage_run");
             this.hpimpactcircle.name = "hpimpactcircle";

@@ -30,7 +30,7 @@ public class uicamera_handcircle : MonoBehaviour {
 		northcamera = GameObject.FindGameObjectWithTag("north").gameObject;
 		southcamera = GameObject.FindGameObjectWithTag("south").gameObject;
 		previewcamera = transform.Find ("sensor").gameObject;
-		stage = ((MovieClipOverlayCameraBehaviour)GetComponent (typeof(MovieClipOverlayCameraBehaviour))).stage as Stage;
+		stage = GetComponent<MovieClipOverlayCameraBehaviour> ().stage;
 		ww = Screen.width;
 		hh = Screen.height;
 		// Layout is written for a 1280x800 reference screen; these ratios scale positions and
@@ -99,7 +99,7 @@ public class uicamera_handcircle : MonoBehaviour {
 		this.removeswf ("spacekey");
 		// The hotspot name must be at least nine characters; characters 5 to 8 are its type code,
 		// which picks both the icon clip and the tint below. A shorter name throws here.
-		this.activeicon = new MovieClip ("Flashs/handcircle.swf:"+spot.name.Substring(5,4).ToString()+"_icon");
+		this.activeicon = new MovieClip ("Flashs/handcircle.swf:"+spot.name.Substring(5,4)+"_icon");
 		this.activecircle.buttonMode = true;
 		this.activecircle.addGameObjectEventListener (MouseEvent.MOUSE_DOWN, this.gameObject, "trybtnpress");
 
@@ -176,7 +176,7 @@ public class uicamera_handcircle : MonoBehaviour {
 			// A request is sent only while a hotspot is held and the game is in "freeact"; the
 			// game's reply calls trystartassent.
 			if (stage.getChildByName ("activecircle").name != null) {
-				if ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate == "freeact")transform.parent.gameObject.SendMessage ("tryrequest",localspot);
+				if (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate == "freeact")transform.parent.gameObject.SendMessage ("tryrequest",localspot);
 			}
 		}
 	}
@@ -193,11 +193,11 @@ public class uicamera_handcircle : MonoBehaviour {
 	}
 
 	public virtual void tryscreenrelease () {                            //TryScreen上でのボタンリリースは、ここで受け取るとともに、Try実行を終了する
-		print ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate);
+		print (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate);
 		// Release during "try" stops the attempt; release in "freeact" asks the game to stop a
 		// success. Other states send nothing.
-		if ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate == "try") transform.parent.gameObject.SendMessage ("trystoprequest");
-		else if ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate == "freeact") transform.parent.gameObject.SendMessage ("successstoprequest");
+		if (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate == "try") transform.parent.gameObject.SendMessage ("trystoprequest");
+		else if (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate == "freeact") transform.parent.gameObject.SendMessage ("successstoprequest");
 	}
 
 	public virtual void trystopassent () {                //Try実行が終了したときには、trying状態も終了する
@@ -225,9 +225,9 @@ public class uicamera_handcircle : MonoBehaviour {
 	}
 
 	public virtual void spacerelease () {            //Space解放
-		print ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate);
-		if ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate == "try") transform.parent.gameObject.SendMessage ("trystoprequest");
-		else if ((transform.parent.gameObject.GetComponent (typeof(gamemanager)) as gamemanager).playerstate == "freeact") transform.parent.gameObject.SendMessage ("successstoprequest");
+		print (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate);
+		if (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate == "try") transform.parent.gameObject.SendMessage ("trystoprequest");
+		else if (transform.parent.gameObject.GetComponent<gamemanager> ().playerstate == "freeact") transform.parent.gameObject.SendMessage ("successstoprequest");
 
 	}
 

@@ -39,9 +39,9 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		indoorcam = (this.transform.parent.Find("indoorcam").gameObject as UnityEngine.GameObject) as UnityEngine.GameObject;
-		outdoorcam = (this.transform.parent.Find("outdoorcam").gameObject as UnityEngine.GameObject) as UnityEngine.GameObject;
-		getitemcam = (this.transform.parent.Find("getitemcamera").gameObject as UnityEngine.GameObject) as UnityEngine.GameObject;
+		indoorcam = this.transform.parent.Find("indoorcam").gameObject;
+		outdoorcam = this.transform.parent.Find("outdoorcam").gameObject;
+		getitemcam = this.transform.parent.Find("getitemcamera").gameObject;
 		idlecamera = outdoorcam;
 
 		// Each loop and cue gets its own AudioSource on this object so audiofade can crossfade any
@@ -185,7 +185,7 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 	public virtual void allunview()
 	{
 		views = UnityEngine.GameObject.FindGameObjectsWithTag ("views");
-		for (int startCounter=0; startCounter<(views as System.Array).Length; startCounter++)
+		for (int startCounter=0; startCounter<views.Length; startCounter++)
 		{
 			unview(views[startCounter]);
 		}
@@ -199,22 +199,22 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 	public virtual void trystartassent(UnityEngine.GameObject trytarget)
 	{
 		// The target type is read from name characters 6 to 9; names under 9 characters throw.
-		if ((trytarget as UnityEngine.Object).name.Substring(5,4)=="view" || (trytarget as UnityEngine.Object).name.Substring(5,4)=="bloc" || (trytarget as UnityEngine.Object).name.Substring(5,4)=="numl")
+		if (trytarget.name.Substring(5,4)=="view" || trytarget.name.Substring(5,4)=="bloc" || trytarget.name.Substring(5,4)=="numl")
 		{
-			targetcamera = (trytarget.transform.Find("_spotview").gameObject as UnityEngine.GameObject);
+			targetcamera = trytarget.transform.Find("_spotview").gameObject;
 			StartCoroutine(audiofade(blocaudio,1));
 			speedchange(1.0f);
 			
 		}
-		if ((trytarget as UnityEngine.Object).name.Substring(5,4)=="geti")
+		if (trytarget.name.Substring(5,4)=="geti")
 		{
 			targetcamera = getitemcam;
 			StartCoroutine(audiofade(tryaudio,1f));
 			speedchange(1.7f);
 		}
-		if ((trytarget as UnityEngine.Object).name.Substring(5,4)=="usei")
+		if (trytarget.name.Substring(5,4)=="usei")
 		{
-			targetcamera = (trytarget.transform.Find("_spotview").gameObject as UnityEngine.GameObject);
+			targetcamera = trytarget.transform.Find("_spotview").gameObject;
 			StartCoroutine(audiofade(tryaudio,1f));
 			speedchange(0.7f);
 			
@@ -296,7 +296,7 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 	{
 		// Only the road named "road__land" counts as outdoors; every other road selects the indoor
 		// camera and loop.
-		if ((this.transform.parent.gameObject.GetComponent(typeof(playerspot)) as playerspot).localroad.name == "road__land") indoorbool(false);
+		if (this.transform.parent.gameObject.GetComponent<playerspot>().localroad.name == "road__land") indoorbool(false);
 		else indoorbool(true);
 		
 		UnityEngine.GameObject.FindGameObjectWithTag("ui_screen").SendMessage("distancechange");

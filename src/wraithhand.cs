@@ -14,7 +14,7 @@ public class wraithhand : UnityEngine.MonoBehaviour
 		
 		// Each difficulty level takes 0.2 off the scream volume, reaching silence at 5 and
 		// negative volume above.
-		float jackvol = ((float)((int)UnityEngine.PlayerPrefs.GetInt("difficult")))*0.2f;
+		float jackvol = UnityEngine.PlayerPrefs.GetInt("difficult")*0.2f;
 		
 		// PlayClipAtPoint plays on its own temporary source; jackaudio only holds the clip.
 		UnityEngine.AudioSource.PlayClipAtPoint(jackaudio.clip,this.transform.position,1f-jackvol);

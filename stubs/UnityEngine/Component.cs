@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
