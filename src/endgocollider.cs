@@ -14,8 +14,7 @@ public class endgocollider : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        string name = other.gameObject.name;
-        if (name == "playerspot" && north.transform.childCount > 0)
+        if (other.gameObject.name == "playerspot" && north.transform.childCount > 0)
         {
             if (north.transform.GetChild(0).gameObject.name == "spot_geti_screw")
             {
@@ -23,8 +22,7 @@ public class endgocollider : MonoBehaviour
                 Application.LoadLevel(2);
             }
         }
-        string name2 = other.gameObject.name;
-        if (name2 == "playerspot" && south.transform.childCount > 0)
+        if (other.gameObject.name == "playerspot" && south.transform.childCount > 0)
         {
             if (south.transform.GetChild(0).gameObject.name == "spot_geti_screw")
             {
@@ -39,8 +37,7 @@ public class endgocollider : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider other)
     {
-        string name = other.gameObject.name;
-        if (name == "playerspot" && north.transform.childCount > 0)
+        if (other.gameObject.name == "playerspot" && north.transform.childCount > 0)
         {
             if (north.transform.GetChild(0).gameObject.name == "spot_geti_screw")
             {
@@ -48,8 +45,7 @@ public class endgocollider : MonoBehaviour
                 Application.LoadLevel(2);
             }
         }
-        string name2 = other.gameObject.name;
-        if (name2 == "playerspot" && south.transform.childCount > 0)
+        if (other.gameObject.name == "playerspot" && south.transform.childCount > 0)
         {
             if (south.transform.GetChild(0).gameObject.name == "spot_geti_screw")
             {

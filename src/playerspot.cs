@@ -177,25 +177,22 @@ public class playerspot : MonoBehaviour
 
 	public virtual void stateload(float slot)
 	{
-		float num3 = (PlayerPrefs.GetFloat(slot + name + "_x"));
 		Vector3 position = transform.position;
-		position.x = num3;
+		position.x = PlayerPrefs.GetFloat(slot + name + "_x");
 		transform.position = position;
-		float num2 = (PlayerPrefs.GetFloat(slot + name + "_y"));
 		Vector3 position2 = transform.position;
-		position2.y = num2;
+		position2.y = PlayerPrefs.GetFloat(slot + name + "_y");
 		transform.position = position2;
-		float num = (PlayerPrefs.GetFloat(slot + name + "_z"));
 		Vector3 position3 = transform.position;
-		position3.z = num;
+		position3.z = PlayerPrefs.GetFloat(slot + name + "_z");
 		transform.position = position3;
-		string @string = PlayerPrefs.GetString(slot + name + "_localroad");
-		GameObject[] array = GameObject.FindGameObjectsWithTag("road");
-		for (int i = 0; i < array.Length; i++)
+		string roadname = PlayerPrefs.GetString(slot + name + "_localroad");
+		GameObject[] taggedroads = GameObject.FindGameObjectsWithTag("road");
+		for (int i = 0; i < taggedroads.Length; i++)
 		{
-			if (!(array[i].name == @string))
+			if (!(taggedroads[i].name == roadname))
 				continue;
-			setpoint(array[i]);
+			setpoint(taggedroads[i]);
 			askspot();
 			manager.GetComponent<gamemanager>().localroad = localroad;
 			break;
@@ -204,14 +201,14 @@ public class playerspot : MonoBehaviour
 
 	public virtual void developmove(GameObject target)
 	{
-		string name = target.transform.parent.gameObject.name;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("road");
-		for (int i = 0; i < array.Length; i++)
+		string roadname = target.transform.parent.gameObject.name;
+		GameObject[] taggedroads = GameObject.FindGameObjectsWithTag("road");
+		for (int i = 0; i < taggedroads.Length; i++)
 		{
-			if (!(array[i].name == name))
+			if (!(taggedroads[i].name == roadname))
 				continue;
-			transform.position = array[i].gameObject.transform.position;
-			setpoint(array[i]);
+			transform.position = taggedroads[i].gameObject.transform.position;
+			setpoint(taggedroads[i]);
 			askspot();
 			manager.GetComponent<gamemanager>().localroad = localroad;
 			transform.position = target.transform.Find("_" + target.name.Substring(0, 4) + "mark").transform.position;

@@ -6,10 +6,6 @@ using UnityEngine;
 [System.Serializable]
 public class roadset : MonoBehaviour
 {
-	public roadset()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}

@@ -173,12 +173,10 @@ public class viewcameraact : UnityEngine.MonoBehaviour
 		// transforms as camera targets.
 		object[] comps = obj.gameObject.GetComponentsInChildren(typeof(UnityEngine.Transform));
 		int index = 0;
-		object[] tempArray = comps;
-		int tempCounter = (tempArray as System.Array).Length;
-		for (; index < tempCounter; index++)
+		for (; index < comps.Length; index++)
 		{
-			if ((((UnityEngine.Transform)tempArray[index]).GetComponent<UnityEngine.Renderer>() != null))
-				((UnityEngine.Transform)tempArray[index]).GetComponent<UnityEngine.Renderer>().enabled = false;
+			if ((((UnityEngine.Transform)comps[index]).GetComponent<UnityEngine.Renderer>() != null))
+				((UnityEngine.Transform)comps[index]).GetComponent<UnityEngine.Renderer>().enabled = false;
 		}
 	}
 
