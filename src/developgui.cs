@@ -231,12 +231,11 @@ public class developgui : MonoBehaviour
     }
 
     /// <summary>
-    /// The parameter hides the field of the same name; only the argument is sent. It moves the
-    /// player spot, then asks the camera to update its distance.
+    /// Moves the player spot to the target, then asks the camera to update its distance.
     /// </summary>
-    public virtual void developmove(GameObject develop1target)
+    public virtual void developmove(GameObject target)
     {
-        GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", develop1target);
+        GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove", target);
         GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
     }
 

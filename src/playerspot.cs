@@ -33,54 +33,54 @@ public class playerspot : MonoBehaviour
 	{
 		nearitem = null;
 		nearpath = null;
-		int num = 0;
+		int i = 0;
 		while (true)
 		{
-			if (num >= roads.Length)
+			if (i >= roads.Length)
 				break;
-			roads[num].transform.Find("display").gameObject.SetActive(false);
-			num++;
+			roads[i].transform.Find("display").gameObject.SetActive(false);
+			i++;
 		}
 		targetroad.transform.Find("display").gameObject.SetActive(true);
 		localroad = targetroad;
 		spotlist.Clear();
 		pathlist.Clear();
-		int num2 = 0;
+		int j = 0;
 		while (true)
 		{
-			if (num2 >= targetroad.transform.childCount)
+			if (j >= targetroad.transform.childCount)
 				break;
-			if (targetroad.transform.GetChild(num2).name.Substring(0, 4) == "spot")
-				spotlist.Add(targetroad.transform.GetChild(num2).gameObject);
-			if (targetroad.transform.GetChild(num2).name.Substring(0, 4) == "path")
-				pathlist.Add(targetroad.transform.GetChild(num2).gameObject);
-			num2++;
+			if (targetroad.transform.GetChild(j).name.Substring(0, 4) == "spot")
+				spotlist.Add(targetroad.transform.GetChild(j).gameObject);
+			if (targetroad.transform.GetChild(j).name.Substring(0, 4) == "path")
+				pathlist.Add(targetroad.transform.GetChild(j).gameObject);
+			j++;
 		}
 	}
 
 	public virtual void askspot()
 	{
-		int num = 0;
+		int i = 0;
 		while (true)
 		{
-			if (num >= spotlist.Count)
+			if (i >= spotlist.Count)
 				break;
-			spotlist[num].SendMessage("spacerepeat");
-			num++;
+			spotlist[i].SendMessage("spacerepeat");
+			i++;
 		}
-		int num2 = 0;
+		int j = 0;
 		while (true)
 		{
-			if (num2 >= pathlist.Count)
+			if (j >= pathlist.Count)
 				break;
-			pathlist[num2].SendMessage("spacerepeat");
-			num2++;
+			pathlist[j].SendMessage("spacerepeat");
+			j++;
 		}
 	}
 
 	public virtual void nearitemrepeat(GameObject obj)
 	{
-		float num = Vector3.Distance(obj.transform.position, transform.position);
+		float distance = Vector3.Distance(obj.transform.position, transform.position);
 		if (nearitem == null)
 		{
 			Debug.Log("null브라이트");
@@ -89,8 +89,8 @@ public class playerspot : MonoBehaviour
 		}
 		else
 		{
-			float num2 = Vector3.Distance(nearitem.transform.position, transform.position);
-			if (!(num >= num2))
+			float neardistance = Vector3.Distance(nearitem.transform.position, transform.position);
+			if (!(distance >= neardistance))
 			{
 				nearitem.gameObject.SendMessage("bright", false);
 				nearitem = obj;
@@ -111,7 +111,7 @@ public class playerspot : MonoBehaviour
 
 	public virtual void nearpathrepeat(GameObject obj)
 	{
-		float num = Vector3.Distance(obj.transform.position, transform.position);
+		float distance = Vector3.Distance(obj.transform.position, transform.position);
 		if (nearpath == null)
 		{
 			nearpath = obj;
@@ -119,8 +119,8 @@ public class playerspot : MonoBehaviour
 		}
 		else
 		{
-			float num2 = Vector3.Distance(nearpath.transform.position, transform.position);
-			if (!(num >= num2))
+			float neardistance = Vector3.Distance(nearpath.transform.position, transform.position);
+			if (!(distance >= neardistance))
 			{
 				nearpath.gameObject.SendMessage("bright", false);
 				nearpath = obj;

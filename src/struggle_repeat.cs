@@ -228,8 +228,8 @@ public class struggle_repeat : MonoBehaviour
         this.closingtop.y = this.closingtop.y - this.power / 4 * this.per_y;
         this.closingbottom.y = this.closingbottom.y + this.power / 4 * this.per_y;
         // Range with int arguments excludes the upper bound, so this picks tak0 to tak6.
-        int num = UnityEngine.Random.Range(0, 7);
-        this.oneshotsound("tak" + num.ToString());
+        int taknumber = UnityEngine.Random.Range(0, 7);
+        this.oneshotsound("tak" + taknumber.ToString());
     }
 
     public void repeatclear()
